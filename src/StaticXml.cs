@@ -1,0 +1,96 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Xml;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Text;
+
+namespace Sex
+{
+    /// <summary>
+    /// Helper that writes and reads small XML settings files inside an info directory.
+    /// </summary>
+    public class StaticXml
+    {
+        static XmlWriter GetXMLWriter(string PathToInfoDirectory, string XMLFileName, bool Rebuild)
+        {
+            string Path = PathToInfoDirectory + @"\" + XMLFileName;
+            // Unless Rebuild is set, an existing file is left untouched and null comes back, so
+            // callers treat null as "nothing written".
+            if(!Rebuild)
+                if(File.Exists(Path))
+                    return null;
+            XmlWriterSettings Settings = new XmlWriterSettings();
+            Settings.Indent = true;
+            Settings.IndentChars = "\t";
+            Settings.NewLineChars = "\n";
+            Settings.Encoding = Encoding.UTF8;
+            XmlWriter Writer;
+            try
+            {
+                // Any failure to create the file (missing directory, no access) is swallowed and
+                // reported as null.
+                Writer = XmlWriter.Create(Path, Settings);
+            }
+            catch
+            {
+                return null;
+            }
+            return Writer;
+        }
+        static void WriteXMLElement(XmlWriter writer, String Key, String Value)
+        {
+            writer.WriteStartElement("property");
+            writer.WriteAttributeString("key", Key);
+            writer.WriteAttributeString("value", Value);
+            writer.WriteEndElement();
+
+        }
+        static bool WriteXMLMyData(string PathToInfoDirectory, String XMLFileName, Boolean Rebuild)
+        {
+            XmlWriter Writer = GetXMLWriter(PathToInfoDirectory, XMLFileName, Rebuild);
+            if (Writer == null)
+                return false;
+
+            // Produces <mydata key="path"> holding one <property key="Title" value="value"/>
+            // element.
+            Writer.WriteStartElement("mydata");
+            Writer.WriteAttributeString("key", "path");
+            WriteXMLElement(Writer, "Title", "value");
+            Writer.WriteEndElement();
+            // Closing flushes the buffered output; without it the file may stay empty or
+            // truncated.
+            Writer.Close();
+            return true;
+        }
+
+        public static Object GetMyData(string PathToInfoDirectory)
+        {
+            XmlReaderSettings Settings = new XmlReaderSettings();
+            Settings.IgnoreWhitespace = true;
+
+            XmlReader Reader = null;
+            try
+            {
+                // The argument is used directly as the file location, not joined with a file name
+                // as the writer does.
+                Reader = XmlReader.Create(PathToInfoDirectory, Settings);
+            }
+            catch
+            {
+                return null;
+            }
+
+            Reader.MoveToContent();
+    
+            // Throws XmlException if the root element is not mydata.
+            Reader.ReadStartElement("mydata");
+            return null;
+        }
+    }
+}
