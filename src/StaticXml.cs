@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -90,7 +91,14 @@ namespace Sex
     
             // Throws XmlException if the root element is not mydata.
             Reader.ReadStartElement("mydata");
-            return null;
+            Dictionary<string, string> MyData = new Dictionary<string, string>();
+            while (Reader.IsStartElement("property"))
+            {
+                MyData[Reader.GetAttribute("key")] = Reader.GetAttribute("value");
+                Reader.Skip();
+            }
+            Reader.Close();
+            return MyData;
         }
     }
 }
