@@ -110,7 +110,7 @@ namespace Sex
             Response.Write("Inserting Sex.css<br/>");
             Output = Output.Replace("/*#STYLE#*/", File.ReadAllText(BasePath + "sex.css"));
 
-            File.WriteAllText(BasePath + "SEX.aspx", Output);
+            File.WriteAllText(BasePath + "sex.aspx", Output);
             Response.Write("<a href='sex.aspx'>Start SEX</a>");
         }
 

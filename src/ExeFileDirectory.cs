@@ -1,0 +1,6 @@
+namespace Sex
+{
+    public partial class Sex
+    {
+    }
+}

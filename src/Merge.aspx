@@ -1,0 +1,3 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Merge.aspx.cs" Inherits="Sex.Merge" %>
+<form id="form1" runat="server">
+</form>

@@ -1,0 +1,8 @@
+using System.Web.UI;
+
+namespace Sex
+{
+    public partial class Sex : Page
+    {
+    }
+}
