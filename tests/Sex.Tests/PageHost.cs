@@ -14,16 +14,16 @@ namespace Sex.Tests
         {
             string Source = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../src"));
             Root = Path.Combine(Path.GetTempPath(), "sex-" + Guid.NewGuid().ToString("N"));
-            foreach (string File in Directory.GetFiles(Source, "*", SearchOption.AllDirectories))
+            foreach (string FilePath in Directory.GetFiles(Source, "*", SearchOption.AllDirectories))
             {
-                string Target = Root + File.Substring(Source.Length);
+                string Target = Root + FilePath.Substring(Source.Length);
                 if (Target.Contains("/obj/"))
                     continue;
                 Directory.CreateDirectory(Path.GetDirectoryName(Target));
-                System.IO.File.Copy(File, Target);
+                File.Copy(FilePath, Target);
             }
             string Assembly = typeof(PageHost).Assembly.Location;
-            System.IO.File.Copy(Assembly, Path.Combine(Root, "bin", Path.GetFileName(Assembly)));
+            File.Copy(Assembly, Path.Combine(Root, "bin", Path.GetFileName(Assembly)));
             return (PageHost)ApplicationHost.CreateApplicationHost(typeof(PageHost), "/", Root);
         }
 
