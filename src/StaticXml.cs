@@ -20,7 +20,7 @@ namespace Sex
     {
         static XmlWriter GetXMLWriter(string PathToInfoDirectory, string XMLFileName, bool Rebuild)
         {
-            string Path = PathToInfoDirectory + @"\" + XMLFileName;
+            string Path = System.IO.Path.Combine(PathToInfoDirectory, XMLFileName);
             // Unless Rebuild is set, an existing file is left untouched and null comes back, so
             // callers treat null as "nothing written".
             if(!Rebuild)
@@ -70,7 +70,7 @@ namespace Sex
             return true;
         }
 
-        public static Object GetMyData(string PathToInfoDirectory)
+        public static Object GetMyData(string PathToInfoDirectory, String XMLFileName)
         {
             XmlReaderSettings Settings = new XmlReaderSettings();
             Settings.IgnoreWhitespace = true;
@@ -78,27 +78,28 @@ namespace Sex
             XmlReader Reader = null;
             try
             {
-                // The argument is used directly as the file location, not joined with a file name
-                // as the writer does.
-                Reader = XmlReader.Create(PathToInfoDirectory, Settings);
+                // Joined the way the writer joins them, so the file it wrote is the one read.
+                Reader = XmlReader.Create(Path.Combine(PathToInfoDirectory, XMLFileName), Settings);
             }
             catch
             {
                 return null;
             }
 
-            Reader.MoveToContent();
-    
-            // Throws XmlException if the root element is not mydata.
-            Reader.ReadStartElement("mydata");
-            Dictionary<string, string> MyData = new Dictionary<string, string>();
-            while (Reader.IsStartElement("property"))
+            using (Reader)
             {
-                MyData[Reader.GetAttribute("key")] = Reader.GetAttribute("value");
-                Reader.Skip();
+                Reader.MoveToContent();
+    
+                // Throws XmlException if the root element is not mydata; the file is closed all the same.
+                Reader.ReadStartElement("mydata");
+                Dictionary<string, string> MyData = new Dictionary<string, string>();
+                while (Reader.IsStartElement("property"))
+                {
+                    MyData[Reader.GetAttribute("key")] = Reader.GetAttribute("value");
+                    Reader.Skip();
+                }
+                return MyData;
             }
-            Reader.Close();
-            return MyData;
         }
     }
 }

@@ -9,17 +9,18 @@ namespace Sex.Tests
     {
         private static string WriteFile(string Xml)
         {
-            string Path = System.IO.Path.GetTempFileName();
-            File.WriteAllText(Path, Xml);
-            return Path;
+            string Directory = Path.GetTempFileName() + ".info";
+            System.IO.Directory.CreateDirectory(Directory);
+            File.WriteAllText(Path.Combine(Directory, "mydata.xml"), Xml);
+            return Directory;
         }
 
         [Fact]
         public void GetMyDataReturnsTheProperties()
         {
-            string Path = WriteFile("<mydata key=\"path\">\n\t<property key=\"Title\" value=\"value\" />\n\t<property key=\"Owner\" value=\"me\" />\n</mydata>");
+            string Directory = WriteFile("<mydata key=\"path\">\n\t<property key=\"Title\" value=\"value\" />\n\t<property key=\"Owner\" value=\"me\" />\n</mydata>");
 
-            Dictionary<string, string> MyData = (Dictionary<string, string>)StaticXml.GetMyData(Path);
+            Dictionary<string, string> MyData = (Dictionary<string, string>)StaticXml.GetMyData(Directory, "mydata.xml");
 
             Assert.Equal(new Dictionary<string, string> { { "Title", "value" }, { "Owner", "me" } }, MyData);
         }
@@ -27,8 +28,8 @@ namespace Sex.Tests
         [Fact]
         public void GetMyDataRejectsAnotherRootAndAMissingFile()
         {
-            Assert.Throws<XmlException>(() => StaticXml.GetMyData(WriteFile("<other />")));
-            Assert.Null(StaticXml.GetMyData(WriteFile("") + ".missing"));
+            Assert.Throws<XmlException>(() => StaticXml.GetMyData(WriteFile("<other />"), "mydata.xml"));
+            Assert.Null(StaticXml.GetMyData(WriteFile(""), "missing.xml"));
         }
     }
 }
