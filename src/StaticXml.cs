@@ -31,18 +31,16 @@ namespace Sex
             Settings.IndentChars = "\t";
             Settings.NewLineChars = "\n";
             Settings.Encoding = Encoding.UTF8;
-            XmlWriter Writer;
             try
             {
                 // Any failure to create the file (missing directory, no access) is swallowed and
                 // reported as null.
-                Writer = XmlWriter.Create(Path, Settings);
+                return XmlWriter.Create(Path, Settings);
             }
             catch
             {
                 return null;
             }
-            return Writer;
         }
         static void WriteXMLElement(XmlWriter writer, String Key, String Value)
         {
